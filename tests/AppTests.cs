@@ -1,5 +1,6 @@
 using PSN_Chatter.DirectMessages.View;
 using PSN_Chatter.GroupChat.View;
+using PSN_Chatter.Server.RestAPI;
 using PSN_Chatter.Server.RestAPI.Model;
 using PSN_Chatter.Tabs.View;
 using System;
@@ -51,6 +52,13 @@ namespace PSN_Chatter.Tests
             var picture = ((StackLayout)grid.Children[5]).Children[0];
             ((TapGestureRecognizer)picture.GestureRecognizers[0]).SendTapped(picture);
             Assert.Equal("RPG", Assert.IsType<GroupChatPage>(page.Navigation.ModalStack.Last()).Title);
+
+            var address = PSNChatterAPI.BaseAddress;
+            PSNChatterAPI.BaseAddress = "http://localhost:1/";
+            page.SendDisappearing();
+            page.SendAppearing();
+            await Until(() => page.Content != grid);
+            PSNChatterAPI.BaseAddress = address;
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// Stands in for the Xam.Plugins.Forms.ImageCircle package (not served); its renderer clips it round.
+// Stand-in for the Xam.Plugins.Forms.ImageCircle package, which is not served.
 using Xamarin.Forms;
 
 namespace ImageCircle.Forms.Plugin.Abstractions

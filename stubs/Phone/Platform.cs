@@ -1,5 +1,4 @@
-// Stands in for the phone's Xamarin.Forms platform: answers, by method name, only the platform
-// calls that the app's pages make; nothing is drawn.
+// Stand-in for the phone's Xamarin.Forms platform: answers the calls the pages make, by name.
 using System;
 using System.Reflection;
 using System.Threading.Tasks;

@@ -1,4 +1,4 @@
-// Stands in for the phone that hosts the app: its sign-in hands in the user's PSN id and avatar URL.
+// Stand-in for the phone: its sign-in hands in the user's PSN id and avatar URL.
 using PSN_Chatter;
 using System;
 using System.Linq;

@@ -7,9 +7,7 @@ namespace PSN_Chatter.DirectMessages.Service
 {
     public static class DirectMessageService
     {
-        public static Task<List<Message>> GetMessages(string frompsnid, string psnid)
-        {
-            return PSNChatterAPI.Get<List<Message>>($"messages?from={frompsnid}&from={psnid}&to={frompsnid}&to={psnid}");
-        }
+        public static Task<List<Message>> GetMessages(string frompsnid, string psnid) =>
+            PSNChatterAPI.Get<List<Message>>($"messages?from={frompsnid}&from={psnid}&to={frompsnid}&to={psnid}");
     }
 }

@@ -18,10 +18,8 @@ namespace PSN_Chatter.Server.RestAPI
 
         public static Task SendRoomMessage(int roomid, Message message) => Post($"rooms/{roomid}/messages", message);
 
-        public static async Task<T> Get<T>(string path)
-        {
-            return JsonConvert.DeserializeObject<T>(await client.GetStringAsync(BaseAddress + path));
-        }
+        public static async Task<T> Get<T>(string path) =>
+            JsonConvert.DeserializeObject<T>(await client.GetStringAsync(BaseAddress + path));
         private static async Task Post(string path, object value)
         {
             var content = new StringContent(JsonConvert.SerializeObject(value), Encoding.UTF8, "application/json");

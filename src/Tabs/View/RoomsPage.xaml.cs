@@ -52,7 +52,12 @@ namespace PSN_Chatter.Tabs.View
                 }
             }, 0, 4, 0, 1);
 
-            List<PublicRooms> publicRooms = await PSNChatterAPI.GetPublicRooms();
+            List<PublicRooms> publicRooms = new List<PublicRooms>();
+            try
+            {
+                publicRooms = await PSNChatterAPI.GetPublicRooms();
+            }
+            catch (Exception) { }
             int i = 0;
             // Rooms start at row 1 because row 0 holds the header text.
             int L = 1;
@@ -80,7 +85,7 @@ namespace PSN_Chatter.Tabs.View
                             WidthRequest = 75,
                             Aspect = Aspect.AspectFill,
                             HorizontalOptions = LayoutOptions.Center,
-                            Source = ImageSource.FromUri(new Uri(room.roomImage)),
+                            Source = room.roomImage,
                             GestureRecognizers =
                             {
                             tapToLoadChat,
