@@ -111,7 +111,7 @@ namespace PSN_Chatter.Tabs.View
             }
 
             // The top inset of 20 applies on iOS only; Android and Windows Phone get 0.
-            Padding = new Thickness(10, Device.OnPlatform<int>((int)20, 0, 0), 10, 5);
+            Padding = new Thickness(10, Device.OnPlatform<int>(20, 0, 0), 10, 5);
             // The page shows no grid until the room list has arrived.
             Content = grid;
         }
