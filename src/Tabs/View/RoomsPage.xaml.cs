@@ -122,8 +122,7 @@ namespace PSN_Chatter.Tabs.View
         }
         public async void GoToRoom(string roomname, int roomid)
         {
-            GroupChatPage groupChatPage = new GroupChatPage(roomname, roomid);
-            await Navigation.PushModalAsync(groupChatPage);
+            await Navigation.PushModalAsync(new GroupChatPage(roomname, roomid));
         }
     }
 }
