@@ -60,7 +60,7 @@ namespace PSN_Chatter.Tabs.View
             catch (Exception) { }
             int i = 0;
             // Rooms start at row 1 because row 0 holds the header text.
-            int L = 1;
+            int row = 1;
             foreach (PublicRooms room in publicRooms)
             {
                 var tapToLoadChat = new TapGestureRecognizer();
@@ -98,14 +98,14 @@ namespace PSN_Chatter.Tabs.View
                             Margin = new Thickness(0, 5, 0, 5)
                         }
                     }
-                }, i % 4, L);
+                }, i % 4, row);
 
                 i++;
                 // A new row starts after every fourth room: rooms 0–3 go in row 1, rooms 4–7 in
                 // row 2, and so on.
                 if (i%4 == 0)
                 {
-                    L++;
+                    row++;
                 }
 
             }
