@@ -19,12 +19,11 @@ namespace PSN_Chatter.DirectMessages.View
             {
                 ScrollToBottom(p);
             });
-            MessagingCenter.Subscribe<ChatPageViewModel, bool>(this, "HideIndicator", (ChatPageViewModel sender, bool arg) =>
+            MessagingCenter.Subscribe<ChatPageViewModel, bool>(this, "ShowIndicator", (ChatPageViewModel sender, bool arg) =>
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     var indicator = this.FindByName<ActivityIndicator>("activityIndicator");
-                    // Despite the message name, true shows the indicator and false hides it.
                     indicator.IsRunning = arg;
                     indicator.IsVisible = arg;
                 });

@@ -17,12 +17,12 @@ namespace PSN_Chatter.DirectMessages.ViewModels
         }
         private async void LoadMessages(string frompsnid, string psnid)
         {
-            MessagingCenter.Send(this, "HideIndicator", true);
+            MessagingCenter.Send(this, "ShowIndicator", true);
             foreach (Message message in await DirectMessageService.GetMessages(frompsnid, psnid))
             {
                 Messages.Add(message);
             }
-            MessagingCenter.Send(this, "HideIndicator", false);
+            MessagingCenter.Send(this, "ShowIndicator", false);
             MessagingCenter.Send(this, "ScrollBottom");
         }
     }
