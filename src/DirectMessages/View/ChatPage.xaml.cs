@@ -50,10 +50,10 @@ namespace PSN_Chatter.DirectMessages.View
                 {
                     // ItemsSource may be null, making Cast throw the ArgumentNullException caught
                     // below; an empty list yields null, so nothing scrolls.
-                    object viewcell = MessagesListView.ItemsSource.Cast<Object>().LastOrDefault();
-                    if (viewcell != null)
+                    object lastItem = MessagesListView.ItemsSource.Cast<Object>().LastOrDefault();
+                    if (lastItem != null)
                     {
-                        MessagesListView.ScrollTo(viewcell, ScrollToPosition.End, false);
+                        MessagesListView.ScrollTo(lastItem, ScrollToPosition.End, false);
                     }
                 }
                 catch (ArgumentNullException) { }
