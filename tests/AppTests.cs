@@ -57,8 +57,8 @@ namespace PSN_Chatter.Tests
             PSNChatterAPI.BaseAddress = "http://localhost:1/";
             page.SendDisappearing();
             page.SendAppearing();
-            await Until(() => page.Content != grid);
             PSNChatterAPI.BaseAddress = address;
+            await Until(() => page.Content != grid);
         }
 
         [Fact]
